@@ -1,0 +1,43 @@
+namespace AudienceNetwork
+{
+    /// <summary>
+    /// Public callbacks take no ad ID. The internal "External" variants carry an int uniqueId,
+    /// which tells apart the ad instances the callback concerns.
+    /// </summary>
+    public delegate void FBAdViewBridgeCallback();
+
+    public delegate void FBAdViewBridgeErrorCallback(string error);
+
+    internal delegate void FBAdViewBridgeErrorExternalCallback(int uniqueId, string error);
+
+    internal delegate void FBAdViewBridgeExternalCallback(int uniqueId);
+
+    public delegate void FBInterstitialAdBridgeCallback();
+
+    public delegate void FBInterstitialAdBridgeErrorCallback(string error);
+
+    internal delegate void FBInterstitialAdBridgeErrorExternalCallback(int uniqueId, string error);
+
+    internal delegate void FBInterstitialAdBridgeExternalCallback(int uniqueId);
+
+    public delegate void FBNativeAdBridgeCallback();
+
+    public delegate void FBNativeAdBridgeErrorCallback(string error);
+
+    internal delegate void FBNativeAdBridgeErrorExternalCallback(int uniqueId, string error);
+
+    internal delegate void FBNativeAdBridgeExternalCallback(int uniqueId);
+
+    /// <summary>
+    /// Reports only whether validation succeeded.
+    /// </summary>
+    public delegate void FBNativeAdHandlerValidationCallback(bool success);
+
+    public delegate void FBRewardedVideoAdBridgeCallback();
+
+    public delegate void FBRewardedVideoAdBridgeErrorCallback(string error);
+
+    internal delegate void FBRewardedVideoAdBridgeErrorExternalCallback(int uniqueId, string error);
+
+    internal delegate void FBRewardedVideoAdBridgeExternalCallback(int uniqueId);
+}
