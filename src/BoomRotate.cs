@@ -33,13 +33,32 @@ public class BoomRotate : MonoBehaviour {
 	}
 
     /// <summary>
+    /// The side of a body that another one struck.
+    /// </summary>
+    public enum HitSide { Front, Right, Left, Behind }
+
+    /// <summary>
     /// Only colliders tagged "Player" or "Enemy" trigger a tilt; any other contact is ignored.
     /// </summary>
     void OnCollisionEnter(Collision colli) {
         if (colli.collider.tag == "Player" || colli.collider.tag == "Enemy") {
+            switch (SortHit(this.transform, colli.collider.transform)) {
+                case HitSide.Right: OnRightBeenHit(); break;
+                case HitSide.Left: OnLeftBeenHit(); break;
+                case HitSide.Behind: OnBehindBeenHit(); break;
+                default: OnFrontBeenHit(); break;
+            }
+        }
+
+    }
+
+    /// <summary>
+    /// Sorts which side of self the other body is on.
+    /// </summary>
+    public static HitSide SortHit(Transform self, Transform other) {
             Vector3 norm = new Vector3(0, 1, 0);
-            Vector3 relVelo = this.transform.forward.normalized;
-            Vector3 relPos = (colli.collider.transform.position - this.transform.position).normalized;
+            Vector3 relVelo = self.forward.normalized;
+            Vector3 relPos = (other.position - self.position).normalized;
             float angle1 = Vector3.Angle(relVelo, relPos);
             // The sign of the cross product's up component decides which side the other body is
             // on, since Vector3.Angle alone is never negative.
@@ -53,19 +72,17 @@ public class BoomRotate : MonoBehaviour {
             // is behind, and the rest (315 to 45 through 0 and 360) is front. An exact 135 counts
             // as behind.
             if (angle2d >= 45 && angle2d < 135) {
-                OnRightBeenHit();
+                return HitSide.Right;
             }
             else if (angle2d > 225 && angle2d <= 315) {
-                OnLeftBeenHit();
+                return HitSide.Left;
             }
             else if (angle2d >= 135 && angle2d <= 225) {
-                OnBehindBeenHit();
+                return HitSide.Behind;
             }
             else {
-                OnFrontBeenHit();
+                return HitSide.Front;
             }
-        }
-
     }
 
     void OnLeftBeenHit() {

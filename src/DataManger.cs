@@ -91,9 +91,8 @@ public class DataManger : MonoBehaviour
     /// </summary>
     public static void SaveCoinData()
     {
-        // Zero or negative balances are never written, so spending down to exactly 0 leaves the
-        // previous saved value in place.
-        if (coin>0) { 
+        // A negative balance is never written; spending down to exactly 0 is saved as 0.
+        if (coin>=0) { 
         PlayerPrefs.SetString("Coin", coin.ToString());
         }
         Debug.Log("金币存储成功");

@@ -56,6 +56,8 @@ public class ReadPlayerAttributes : MonoBehaviour {
         // On a first run this writes the defaults from InitPlayerAttributesStrut, so that
         // singleton's Awake must already have run. On later runs it reads the file.
         WriteFileByLine(Application.persistentDataPath, "/PlayerAttributesData.json");
+        // Boot moves on once the attributes are in memory; on Android they arrive in the coroutine.
+        InitPlayerAttributesStrut._InitPlayerAttributesStrut.is_DataEnd = gPlayerAttributes != null;
     }
     void  ReadPlayerAttributesDta()
     {
@@ -99,6 +101,7 @@ public class ReadPlayerAttributes : MonoBehaviour {
                     gPlayerAttributes.gPlayerAttributes.Clear();
                 }
                 gPlayerAttributes = JsonUtility.FromJson<PlayerAttributes>(FileData);
+                InitPlayerAttributesStrut._InitPlayerAttributesStrut.is_DataEnd = true;
             }
            
         }

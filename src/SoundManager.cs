@@ -44,3 +44,37 @@ public enum EffectSoundType
     EffectSound_LevelUpHumanSound2,//升级的时候会吐舌头的人的音效2
     EffectSound_Surprised,//惊讶的表情
 }
+
+/// <summary>
+/// 音效管理: plays the clip set for each sound type on this object's AudioSource, at the effect volume.
+/// </summary>
+[RequireComponent(typeof(AudioSource))]
+public class EffectSoundManager : MonoBehaviour
+{
+    public static EffectSoundManager _EffectSoundManager = null;
+
+    public EffectAudioStuct[] EffectAudios;     //音效列表
+
+    void Awake()
+    {
+        _EffectSoundManager = this;
+    }
+
+    /// <summary>
+    /// is_Overlay plays it over what sounds; false first stops what the source plays.
+    /// </summary>
+    public void PlayOneEffectSound(EffectSoundType type, bool is_Overlay = true)
+    {
+        AudioSource source = GetComponent<AudioSource>();
+        AudioClip clip = Array.Find(EffectAudios, e => e.ClipType == type).audioClip;
+        if (is_Overlay)
+        {
+            source.PlayOneShot(clip, DataManger.EffectVolume);
+            return;
+        }
+        source.Stop();
+        source.clip = clip;
+        source.volume = DataManger.EffectVolume;
+        source.Play();
+    }
+}

@@ -418,9 +418,9 @@ public class UIManager : MonoBehaviour
         {
             return;
         }
-        // Above the last threshold the top rank is shown with the bare shard count, because no
-        // next goal exists.
-        if (temp > ReadAchievementData.gAchievementData.gAchievementData[ReadAchievementData.gAchievementData.gAchievementData.Count - 1].Level_Condition)
+        // At or above the last threshold the top rank is shown with the bare shard count, because
+        // no next goal exists.
+        if (temp >= ReadAchievementData.gAchievementData.gAchievementData[ReadAchievementData.gAchievementData.gAchievementData.Count - 1].Level_Condition)
         {
             Current_Level = ReadAchievementData.gAchievementData.gAchievementData.Count - 1;
             FragText.text = DataManger.Frag.ToString();

@@ -1,0 +1,208 @@
+using System.Collections.Generic;
+using System.Linq;
+using AudienceNetwork;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class RuleTests : GameTest
+{
+    [Fact]
+    public void AnInterstitialEndsShownOrAfterEveryPlacementFailed()
+    {
+        Boot();
+        Find("SDK").SendMessage("PlayInterstitalAds");
+        Host.RunSeconds(0.1f);
+        Assert.Contains("SDKobj : interstitial ad shown", Printed);
+        AdService.NoFill = true;
+        Find("SDK").SendMessage("PlayInterstitalAds");
+        Host.RunSeconds(0.2f);
+        Assert.Contains("[ads] load INTERSTITIAL_PLACEMENT_ID_3", Printed);
+        Assert.Contains("SDKobj : no interstitial ad loaded", Printed);
+    }
+
+    [Fact]
+    public void PauseResumeAndQuitReachUmeng()
+    {
+        Boot();
+        Host.Notify("OnApplicationPause", true);
+        Host.Notify("OnApplicationPause", false);
+        Host.Notify("OnApplicationQuit");
+        Assert.Contains("[umeng] onPause\n[umeng] onResume\n[umeng] onKillProcess", Printed.Replace("\r", ""));
+    }
+
+    [Fact]
+    public void TheVideoWaterfallTriesEachPlacementThenFailsAndGivesUpAfter15Seconds()
+    {
+        Boot();
+        List<int> codes = new List<int>();
+        AdService.NoFill = true;
+        SDKobj.instance.PlayVideoAds("x", (code, attribute) => codes.Add(code));
+        Host.RunSeconds(0.04f);
+        AdService.NoFill = false;
+        Host.RunSeconds(0.1f);
+        Assert.Equal(new[] { 2 }, codes);
+        Assert.Contains("load REWARDED_VIDEO_PLACEMENT_ID_2", Printed);
+        AdService.NoFill = true;
+        SDKobj.instance.PlayVideoAds("x", (code, attribute) => codes.Add(code));
+        Host.RunSeconds(0.2f);
+        Assert.Equal(new[] { 2, 1 }, codes);
+        AdService.AnswerAfter = 20f;
+        SDKobj.instance.PlayVideoAds("x", (code, attribute) => codes.Add(code));
+        Host.RunSeconds(14.9f);
+        Assert.Equal(2, codes.Count);
+        Host.RunSeconds(0.2f);
+        Assert.Equal(new[] { 2, 1, 1 }, codes);
+    }
+
+    [Fact]
+    public void TheNameBudgetCountsChineseAsTwoAndLatinAsOne()
+    {
+        Boot();
+        InputField field = Find("InputName").GetComponent<InputField>();
+        field.text = "小明和小红";
+        Assert.Equal("小明和小", field.text);
+        field.text = "ab小明和小红";
+        Assert.Equal("ab小明和", field.text);
+        field.text = "小明和小abc";
+        Assert.Equal("小明和小", field.text);
+        field.text = "abcdefg小";
+        Assert.Equal("abcdefg", field.text);
+        field.text = "abcdef小x";
+        Assert.Equal("abcdef小", field.text);
+    }
+
+    [Fact]
+    public void TheRankIsTheHighestThresholdReached()
+    {
+        Boot();
+        string[] shown = new[] { 5, 50, 499, 500, 700 }.Select(kills =>
+        {
+            DataManger.Frag = kills;
+            UIManager._UIManager.AppraisalAchiveMentLevel();
+            Host.Frame();
+            return TextOf("FragText") + " " + TextOf("LevelText") + " " + Find("Stars").transform.childCount;
+        }).ToArray();
+        Assert.Equal(new[] { "  0", "50/100 Fighter 2", "499/500 Master 4", "500 Legend 5", "700 Legend 5" }, shown);
+    }
+
+    [Fact]
+    public void SpendingStopsAtTheBalanceAndTheMultiplierOnlyCountsGains()
+    {
+        Play();
+        DataManger.coin = 100;
+        Assert.False(DataManger.CalculationCoinData(101, false));
+        DataManger.CoinMultiples = 2;
+        Assert.True(DataManger.CalculationCoinData(10, true));
+        Assert.Equal(120, DataManger.coin);
+        Assert.Equal(20, DataManger.NowCoin);
+        Assert.Equal("120", TextOf("AllCoin"));
+        Assert.True(DataManger.CalculationCoinData(120, false));
+        DataManger.SaveCoinData();
+        Assert.Equal("0", PlayerPrefs.GetString("Coin"));
+    }
+
+    [Fact]
+    public void UnitConversionAbbreviatesAboveAThousandAndCutsToFiveCharacters()
+    {
+        Assert.Equal("1000", DataManger.UnitConversion(1000));
+        Assert.Equal("1.001K", DataManger.UnitConversion(1001));
+        Assert.Equal("1.234M", DataManger.UnitConversion(1234567));
+        Assert.Equal("1B", DataManger.UnitConversion(1e9f));
+        Assert.Equal("1000T", DataManger.UnitConversion(1e15f));
+    }
+
+    [Fact]
+    public void GrowUpCoinGrowsByAShrinkingFactorEachCoinLevel()
+    {
+        ReadPlayerAttributes.gPlayerAttributes = new PlayerAttributes { gPlayerAttributes = new List<PlayerAttributesData> { new PlayerAttributesData() } };
+        int[] coins = new[] { 0, 1, 2 }.Select(level => { Attributes.Leve_Coin = level; return DataManger.GrowUpCoin(5); }).ToArray();
+        Assert.Equal(new[] { 5, 8, 11 }, coins);
+    }
+
+    [Fact]
+    public void ProgressPastTheLastLevelWrapsToTheFirst()
+    {
+        DataManger.Scene_Index = 12;
+        DataManger.SaveWarInformation();
+        Assert.Equal(12, PlayerPrefs.GetInt("Scene_Index"));
+        DataManger.Scene_Index = 13;
+        DataManger.SaveWarInformation();
+        Assert.Equal(0, PlayerPrefs.GetInt("Scene_Index"));
+    }
+
+    [Fact]
+    public void AHitIsSortedIntoFrontRightBehindOrLeftByItsAngle()
+    {
+        Transform self = new GameObject("self").transform, other = new GameObject("other").transform;
+        BoomRotate.HitSide[] sides = new[] { 0, 44, 46, 134, 136, 224, 226, 314, 316 }.Select(degrees =>
+        {
+            other.position = Quaternion.Euler(0, degrees, 0) * Vector3.forward;
+            return BoomRotate.SortHit(self, other);
+        }).ToArray();
+        BoomRotate.HitSide F = BoomRotate.HitSide.Front, R = BoomRotate.HitSide.Right, B = BoomRotate.HitSide.Behind, L = BoomRotate.HitSide.Left;
+        Assert.Equal(new[] { F, F, R, R, B, B, L, L, F }, sides);
+    }
+
+    [Fact]
+    public void TheDefeatPanelOffersTheLowestAttributesMostOften()
+    {
+        Play();
+        Attributes.Leve_Aggressivity = 4;
+        Attributes.Leve_Defense = 1;
+        Attributes.Leve_Speed = 3;
+        Attributes.Leve_Coin = 2;
+        Random.InitState(1);
+        int[] offers = new int[5];
+        for (int i = 0; i < 2000; i++)
+        {
+            Host.SetField(ScenceUIControl._ScenceUIControl, "Player_Level", new List<SortLevel>());
+            offers[ScenceUIControl._ScenceUIControl.RandomButtonRules()]++;
+        }
+        Assert.Equal(new[] { 4, 1, 3, 2, 0 }, Enumerable.Range(0, 5).OrderByDescending(i => offers[i]).ToArray());
+    }
+
+    [Fact]
+    public void SavedLanguageCodesAndChangeLanguageIndicesNumberLanguagesDifferently()
+    {
+        string[] seen = new[] { 0, 2, 3, 10, 99 }.Select(code =>
+        {
+            PlayerPrefs.SetInt("LanguageIndex", code);
+            new GameObject("loc").AddComponent<LTLocMain>();
+            Host.Frame();
+            return LTLocalization.GetText("1117");
+        }).ToArray();
+        Assert.Equal(new[] { "Play", "开始", "Play", "开始", "Play" }, seen);
+        LTLocMain.LTLocMainInstance.ChangeLanguage(2);
+        Assert.Equal("Play", LTLocalization.GetText("1117"));
+        LTLocMain.LTLocMainInstance.ChangeLanguage(0);
+        Assert.Equal("开始", LTLocalization.GetText("1117"));
+    }
+
+    [Fact]
+    public void ASpecialLevelIsNeverPickedBeforeTheFourthPlay()
+    {
+        Boot();
+        DataManger.PlayCount = 3;
+        Click("BeginButton");
+        Host.RunSeconds(1f);
+        Assert.Equal("Level1", SceneManager.GetActiveScene().name);
+        Assert.Equal(3, DataManger.PlayCount);
+    }
+
+    [Fact]
+    public void AFirstStartWritesTheDefaultColoursAndALaterOneShowsTheSavedOnes()
+    {
+        Boot();
+        Renderer mesh = Find("Player/mesh").GetComponent<Renderer>();
+        Assert.Equal(Color.HSVToRGB(0.72677f, 0.498f, 0.44f).ToString(), mesh.materials[1].color.ToString());
+        Assert.Equal(0.72677f, PlayerPrefs.GetFloat("Body_H"));
+        PlayerPrefs.SetInt("IsFirstPlayTheGame", 1);
+        PlayerPrefs.SetFloat("Body_H", 0.3f);
+        Restart();
+        Boot();
+        Assert.Equal(Color.HSVToRGB(0.3f, 0.498f, 0.44f).ToString(), Find("Player/mesh").GetComponent<Renderer>().materials[1].color.ToString());
+        Assert.Equal(0.3f, PlayerPrefs.GetFloat("Body_H"));
+    }
+}
