@@ -34,6 +34,19 @@ public class LevelTests : GameTest
     }
 
     [Fact]
+    public void TheSkillBurstsToTenThenSlowsAndRecoversToTwo()
+    {
+        Play();
+        PlayerControll player = Find("Player").GetComponent<PlayerControll>();
+        Find("Player").SendMessage("OnPlaySkill");
+        Assert.Equal(10f, player.MoveSpeed);
+        Host.RunSeconds(0.5f);
+        Assert.True(player.MoveSpeed <= 0.8f);
+        Host.RunSeconds(1.2f);
+        Assert.Equal(2f, player.MoveSpeed);
+    }
+
+    [Fact]
     public void AHitFromTheSideTiltsTheModelThatWayAndItSettlesBack()
     {
         Play();

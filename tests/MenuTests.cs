@@ -83,6 +83,10 @@ public class MenuTests : GameTest
     {
         Boot();
         Click("CustomColorButton_O");
+        Click("CustomColorButton_T");
+        Assert.Equal(0.72677f, PlayerPrefs.GetFloat("Body_H"));
+        Host.RunSeconds(0.5f);
+        Click("CustomColorButton_O");
         Click("RandomColorButton");
         ColorStruct body = UIManager._UIManager.Body.GetComponent<ColorStruct>();
         Color picked = Color.HSVToRGB(body.Color_H, body.Color_S, body.Color_L);

@@ -9,9 +9,12 @@ using Xunit;
 public class RuleTests : GameTest
 {
     [Fact]
-    public void AnInterstitialEndsShownOrAfterEveryPlacementFailed()
+    public void TheBannerShowsOnceLoadedAndAnInterstitialEndsShownOrAfterEveryPlacementFailed()
     {
         Boot();
+        Find("SDK").SendMessage("LoadBanner");
+        Host.RunSeconds(0.1f);
+        Assert.Contains("[ads] show BANNER_PLACEMENT_ID", Printed);
         Find("SDK").SendMessage("PlayInterstitalAds");
         Host.RunSeconds(0.1f);
         Assert.Contains("SDKobj : interstitial ad shown", Printed);

@@ -72,7 +72,6 @@ namespace UnityEngine
 
         public float GetFloat(string propertyName) { float v; return floats.TryGetValue(propertyName, out v) ? v : 0f; }
         public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }
-        public Texture GetTexture(string propertyName) { Texture t; return textures.TryGetValue(propertyName, out t) ? t : null; }
         public void SetTexture(string propertyName, Texture value) { textures[propertyName] = value; }
     }
 
@@ -177,8 +176,6 @@ namespace UnityEngine
             return new AnimatorStateInfo { length = s == null ? 0f : s.length };
         }
 
-        public string currentState { get { return current == null ? null : current.name; } }
-
         internal void Restart() { current = null; }
 
         internal void Advance(float dt)
@@ -215,15 +212,10 @@ namespace UnityEngine
         public bool loop;
         [NonSerialized] public readonly List<string> played = new List<string>();
 
-        public bool isPlaying { get; private set; }
+        public void Play() { Record(clip, volume, loop ? " looped" : ""); }
 
-        public void Play()
-        {
-            isPlaying = clip != null;
-            Record(clip, volume, loop ? " looped" : "");
-        }
-
-        public void Stop() { isPlaying = false; }
+        /// <summary>Nothing sounds, so nothing is left to stop.</summary>
+        public void Stop() { }
 
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { Record(clip, volume * volumeScale, " over what sounds"); }
 
@@ -237,18 +229,20 @@ namespace UnityEngine
 
     public enum ForceMode { Force = 0 }
 
-    /// <summary>Moves its body each physics step by its velocity; drag slows it. No gravity, no collision detection.</summary>
+    /// <summary>
+    /// A body of mass 1 that moves each physics step by its velocity; drag slows it. No gravity, no
+    /// collision detection.
+    /// </summary>
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1f;
         public float drag;
         [NonSerialized] Vector3 gained;
         [NonSerialized] Quaternion? turn;
 
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { gained += force * (Time.deltaTime / mass); }
+        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { gained += force * Time.deltaTime; }
 
         public void MoveRotation(Quaternion rot) { turn = rot; }
 
