@@ -25,16 +25,11 @@ namespace GenerateChineseWords
         static readonly List<string> Drawn = new List<string>();
 
         /// <summary>
-        /// A name of that code's list that this round has not drawn yet; once all are drawn, any of them.
+        /// A name of that code's list that this round has not drawn yet.
         /// </summary>
         public static string GetNameBy(int code)
         {
-            string[] names = Names[code - 1];
-            string[] left = names.Where(n => !Drawn.Contains(n)).ToArray();
-            if (left.Length == 0)
-            {
-                left = names;
-            }
+            string[] left = Names[code - 1].Where(n => !Drawn.Contains(n)).ToArray();
             string name = left[UnityEngine.Random.Range(0, left.Length)];
             Drawn.Add(name);
             return name;

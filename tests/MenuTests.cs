@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -87,6 +88,8 @@ public class MenuTests : GameTest
         Assert.Equal(0.72677f, PlayerPrefs.GetFloat("Body_H"));
         Host.RunSeconds(0.5f);
         Click("CustomColorButton_O");
+        Click("BodyButton");
+        Assert.Equal(new[] { false, false, true }, new[] { "Face_In", "Face_Out", "Body" }.Select(a => Find(a) != null));
         Click("RandomColorButton");
         ColorStruct body = UIManager._UIManager.Body.GetComponent<ColorStruct>();
         Color picked = Color.HSVToRGB(body.Color_H, body.Color_S, body.Color_L);

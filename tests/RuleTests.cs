@@ -60,6 +60,33 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void TheKnockBackIsStrongestFromBehindAndWeakestFromTheSide()
+    {
+        Play();
+        GameObject player = Find("Player");
+        float[] speeds = new[] { "Enemy1", "Enemy2", "Enemy3" }.Select(enemy =>
+        {
+            player.transform.position = Vector3.zero;
+            player.GetComponent<Rigidbody>().velocity = Vector3.zero;
+            Host.Frame();
+            Host.Collide(player, Find(enemy));
+            Host.Frame();
+            return player.GetComponent<Rigidbody>().velocity.magnitude;
+        }).ToArray();
+        Assert.Equal(new[] { 15.36f, 7.68f, 23.04f }, speeds.Select(s => (float)System.Math.Round(s, 2)));
+    }
+
+    [Fact]
+    public void EnemyNamesDoNotRepeatWithinARound()
+    {
+        GenerateChineseWords.CreatEnemyName.ResetName();
+        string[] names = Enumerable.Range(0, 4).Select(i => GenerateChineseWords.CreatEnemyName.GetNameBy(1)).ToArray();
+        Assert.Equal(4, names.Distinct().Count());
+        GenerateChineseWords.CreatEnemyName.ResetName();
+        Assert.Contains(GenerateChineseWords.CreatEnemyName.GetNameBy(1), names);
+    }
+
+    [Fact]
     public void TheNameBudgetCountsChineseAsTwoAndLatinAsOne()
     {
         Boot();
