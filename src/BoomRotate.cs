@@ -56,33 +56,33 @@ public class BoomRotate : MonoBehaviour {
     /// Sorts which side of self the other body is on.
     /// </summary>
     public static HitSide SortHit(Transform self, Transform other) {
-            Vector3 norm = new Vector3(0, 1, 0);
-            Vector3 relVelo = self.forward.normalized;
-            Vector3 relPos = (other.position - self.position).normalized;
-            float angle1 = Vector3.Angle(relVelo, relPos);
-            // The sign of the cross product's up component decides which side the other body is
-            // on, since Vector3.Angle alone is never negative.
-            float sign = Mathf.Sign(Vector3.Dot(norm, Vector3.Cross(relVelo, relPos)));
-            float signedAngle2 = angle1 * sign;
-            // Maps the signed angle from -180..180 to 0..360, clockwise from forward seen from
-            // above. A hit straight behind gives 180, a hit 90 degrees to the right gives 90, and
-            // one 90 degrees to the left gives -90, which becomes 270.
-            float angle2d = signedAngle2 <= 0 ? 360 + signedAngle2 : signedAngle2;
-            // Quadrants: 45 up to 135 is right, above 225 up to 315 is left, 135 to 225 inclusive
-            // is behind, and the rest (315 to 45 through 0 and 360) is front. An exact 135 counts
-            // as behind.
-            if (angle2d >= 45 && angle2d < 135) {
-                return HitSide.Right;
-            }
-            else if (angle2d > 225 && angle2d <= 315) {
-                return HitSide.Left;
-            }
-            else if (angle2d >= 135 && angle2d <= 225) {
-                return HitSide.Behind;
-            }
-            else {
-                return HitSide.Front;
-            }
+        Vector3 norm = new Vector3(0, 1, 0);
+        Vector3 relVelo = self.forward.normalized;
+        Vector3 relPos = (other.position - self.position).normalized;
+        float angle1 = Vector3.Angle(relVelo, relPos);
+        // The sign of the cross product's up component decides which side the other body is
+        // on, since Vector3.Angle alone is never negative.
+        float sign = Mathf.Sign(Vector3.Dot(norm, Vector3.Cross(relVelo, relPos)));
+        float signedAngle2 = angle1 * sign;
+        // Maps the signed angle from -180..180 to 0..360, clockwise from forward seen from
+        // above. A hit straight behind gives 180, a hit 90 degrees to the right gives 90, and
+        // one 90 degrees to the left gives -90, which becomes 270.
+        float angle2d = signedAngle2 <= 0 ? 360 + signedAngle2 : signedAngle2;
+        // Quadrants: 45 up to 135 is right, above 225 up to 315 is left, 135 to 225 inclusive
+        // is behind, and the rest (315 to 45 through 0 and 360) is front. An exact 135 counts
+        // as behind.
+        if (angle2d >= 45 && angle2d < 135) {
+            return HitSide.Right;
+        }
+        else if (angle2d > 225 && angle2d <= 315) {
+            return HitSide.Left;
+        }
+        else if (angle2d >= 135 && angle2d <= 225) {
+            return HitSide.Behind;
+        }
+        else {
+            return HitSide.Front;
+        }
     }
 
     void OnLeftBeenHit() {

@@ -50,6 +50,7 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
+        if (Directory.Exists(data)) Directory.Delete(data, true);
         Assert.Empty(Host.Exceptions);
     }
 

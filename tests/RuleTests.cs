@@ -26,6 +26,16 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void WithAdsRemovedARewardComesAtOnceWithoutAnAd()
+    {
+        Play();
+        DataManger.bRemoveAD = true;
+        Click("StartGrowthButton_T");
+        Assert.Equal(3, Find("Player").GetComponent<RolesAtrribute>().Volume);
+        Assert.DoesNotContain("[ads] load", Printed);
+    }
+
+    [Fact]
     public void PauseResumeAndQuitReachUmeng()
     {
         Boot();

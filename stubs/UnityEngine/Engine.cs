@@ -56,14 +56,14 @@ namespace UnityEngine
             MethodInfo m = Method(b.GetType(), name);
             if (m == null) return false;
             ParameterInfo[] p = m.GetParameters();
-            object[] args = new object[p.Length];
-            if (p.Length == 1)
-            {
-                Type type = p[0].ParameterType;
-                args[0] = arg == null || type.IsInstanceOfType(arg) || !(arg is IConvertible) ? arg : Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
-            }
             Guard(() =>
             {
+                object[] args = new object[p.Length];
+                if (p.Length == 1)
+                {
+                    Type type = p[0].ParameterType;
+                    args[0] = arg == null || type.IsInstanceOfType(arg) || !(arg is IConvertible) ? arg : Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
+                }
                 object result = m.Invoke(b, args);
                 if (result is IEnumerator routine) b.StartCoroutine(routine);
             });
@@ -93,16 +93,12 @@ namespace UnityEngine
             return received;
         }
 
-        static IEnumerable<MonoBehaviour> Running()
+        /// <summary>Calls a message on every started behaviour that is enabled on an active object when its turn comes.</summary>
+        static void Broadcast(string name)
         {
             foreach (GameObject go in objects.ToArray())
                 foreach (Component c in go.components.ToArray())
-                    if (c is MonoBehaviour b && !b.destroyed && b.started && b.enabled && go.activeInHierarchy) yield return b;
-        }
-
-        static void Broadcast(string name, object arg = null)
-        {
-            foreach (MonoBehaviour b in Running()) if (!b.destroyed && b.gameObject.activeInHierarchy && b.enabled) Call(b, name, arg);
+                    if (c is MonoBehaviour b && !b.destroyed && b.started && b.enabled && go.activeInHierarchy) Call(b, name);
         }
 
         static T[] All<T>() where T : Component
