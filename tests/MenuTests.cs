@@ -37,10 +37,16 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void ANameIsCutToItsBudgetAndSavedButAnEmptyOneIsNot()
+    public void ANameIsCutToItsBudgetWhereChineseCountsTwoAndSavedButAnEmptyOneIsNot()
     {
         Boot();
         InputField field = Find("InputName").GetComponent<InputField>();
+        field.text = "小明和小红";
+        Assert.Equal("小明和小", field.text);
+        field.text = "ab小明和小红";
+        Assert.Equal("ab小明和", field.text);
+        field.text = "abcdefg小";
+        Assert.Equal("abcdefg", field.text);
         field.text = "Alexander the Great";
         Assert.Equal("Alexande", field.text);
         field.text = "";

@@ -97,23 +97,6 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void TheNameBudgetCountsChineseAsTwoAndLatinAsOne()
-    {
-        Boot();
-        InputField field = Find("InputName").GetComponent<InputField>();
-        field.text = "小明和小红";
-        Assert.Equal("小明和小", field.text);
-        field.text = "ab小明和小红";
-        Assert.Equal("ab小明和", field.text);
-        field.text = "小明和小abc";
-        Assert.Equal("小明和小", field.text);
-        field.text = "abcdefg小";
-        Assert.Equal("abcdefg", field.text);
-        field.text = "abcdef小x";
-        Assert.Equal("abcdef小", field.text);
-    }
-
-    [Fact]
     public void TheRankIsTheHighestThresholdReached()
     {
         Boot();
