@@ -11,16 +11,20 @@ public class ADSCountDown : MonoBehaviour
 
     public bool is_CutDowning;      //是否在倒计时
     public Text CountDownText;      //倒计时文字
-    private DateTime EndTime;
+    // Static, so the countdown and its multiplier outlive the menu scene.
+    private static DateTime EndTime;
+    private static int Multiples = 1;
 
     void Awake()
     {
         _ADSCountDown = this;
+        is_CutDowning = EndTime > DateTime.Now;
     }
 
     public void AddFiveTimesTime(DateTime end)
     {
         EndTime = end;
+        Multiples = DataManger.CoinMultiples;
         is_CutDowning = true;
     }
 
@@ -34,6 +38,7 @@ public class ADSCountDown : MonoBehaviour
         if (left > TimeSpan.Zero)
         {
             CountDownText.text = left.ToString(@"mm\:ss");
+            DataManger.CoinMultiples = Multiples;
             return;
         }
         DataManger.CoinMultiples = 1;

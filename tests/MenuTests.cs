@@ -135,7 +135,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void ARewardedAdDoublesTheCoinsFor15MinutesAndAFailedOneShowsTheDelayPanel()
+    public void ARewardedAdDoublesTheCoinsFor15MinutesAcrossRoundsAndAFailedOneShowsTheDelayPanel()
     {
         Boot();
         Click("CoinDoubleButton_O");
@@ -151,6 +151,17 @@ public class MenuTests : GameTest
         Host.RunSeconds(0.2f);
         Assert.Equal(2, DataManger.CoinMultiples);
         Assert.Equal("14:59", TextOf("ADSCountDown"));
+        Click("CoinDoubleButton_C");
+        Host.RunSeconds(1f);
+        Click("BeginButton");
+        Host.RunSeconds(1f);
+        Host.PressKey(KeyCode.A);
+        Host.RunSeconds(2f);
+        Assert.Equal("x2", TextOf("Victory_Plane/金币数量显示/底图/倍数显示"));
+        Click("Victory_Plane/继续按钮");
+        Host.RunSeconds(1.5f);
+        Assert.StartsWith("14:", TextOf("ADSCountDown"));
+        Assert.Equal(2, DataManger.CoinMultiples);
         ADSCountDown._ADSCountDown.AddFiveTimesTime(DateTime.Now);
         Host.Frame();
         Assert.Equal(1, DataManger.CoinMultiples);
