@@ -111,6 +111,15 @@ namespace UnityEngine
         }
 
         public Material[] sharedMaterials { get { return (Material[])m_Materials.Clone(); } set { m_Materials = (Material[])value.Clone(); instanced = false; } }
+
+        /// <summary>The materials in slot order, each by name and colour as hex RGB.</summary>
+        internal override string Describe()
+        {
+            List<string> slots = new List<string>();
+            foreach (Material m in m_Materials)
+                if (m != null) slots.Add(m.name.Replace(" (Instance)", "") + " #" + ColorUtility.ToHtmlStringRGBA(m.color).Substring(0, 6));
+            return slots.Count == 0 ? null : "[materials " + string.Join(", ", slots) + "]";
+        }
     }
 
     public class SpriteRenderer : Renderer
@@ -210,7 +219,6 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public bool loop;
-        [NonSerialized] public readonly List<string> played = new List<string>();
 
         public void Play() { Record(clip, volume, loop ? " looped" : ""); }
 
@@ -222,12 +230,9 @@ namespace UnityEngine
         void Record(AudioClip c, float v, string how)
         {
             if (c == null) return;
-            played.Add(c.name);
             Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[sound] {0} plays {1} at volume {2:0.##}{3}", name, c.name, v, how));
         }
     }
-
-    public enum ForceMode { Force = 0 }
 
     /// <summary>
     /// A body of mass 1 that moves each physics step by its velocity; drag slows it. No gravity, no
@@ -242,7 +247,7 @@ namespace UnityEngine
 
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { gained += force * Time.deltaTime; }
+        public void AddForce(Vector3 force) { gained += force * Time.deltaTime; }
 
         public void MoveRotation(Quaternion rot) { turn = rot; }
 

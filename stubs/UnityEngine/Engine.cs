@@ -357,7 +357,7 @@ namespace UnityEngine
         public static float time { get; internal set; }
     }
 
-    public enum KeyCode { None = 0, A = 97 }
+    public enum KeyCode { A = 97 }
 
     public static class Input
     {

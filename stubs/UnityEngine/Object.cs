@@ -168,7 +168,6 @@ namespace UnityEngine
         /// <summary>What the screen shows of this component, or null.</summary>
         internal virtual string Describe() { return null; }
 
-        public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
         public void BroadcastMessage(string methodName, object value = null) { owner.BroadcastMessage(methodName, value); }
     }
 
