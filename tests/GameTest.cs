@@ -22,7 +22,6 @@ public abstract class GameTest : IDisposable
 
     static GameTest()
     {
-        Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
         foreach (Type type in typeof(UIManager).Assembly.GetTypes())
         {
             if (type.ContainsGenericParameters) continue;
@@ -35,6 +34,7 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
+        Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", data);
         Restart();
         Console.SetOut(output);

@@ -65,6 +65,8 @@ public class LevelTests : GameTest
         TextMesh[] names = Find("HeadInfoRoot").transform.GetComponentsInChildren<TextMesh>();
         Assert.Equal(3, names.Select(n => n.text).Distinct().Count());
         Assert.All(Find("HeadInfoRoot").transform.GetComponentsInChildren<SpriteRenderer>(), flag => Assert.InRange(int.Parse(flag.sprite.name), 1, 10));
+        GenerateChineseWords.CreatEnemyName.ResetName();
+        Assert.Equal(4, Enumerable.Range(0, 4).Select(i => GenerateChineseWords.CreatEnemyName.GetNameBy(1)).Distinct().Count());
     }
 
     [Fact]
@@ -132,6 +134,30 @@ public class LevelTests : GameTest
     }
 
     [Fact]
+    public void TheVictoryDoubleCoinTriplesTheRoundsCoinsAndTheDefeatGiftPaysGrowUpCoinTimesItsCount()
+    {
+        Play();
+        Host.PressKey(KeyCode.A);
+        Host.RunSeconds(1.6f);
+        long before = DataManger.coin;
+        DataManger.CalculationCoinData(100);
+        Click("Victory_Plane/广告按钮/双倍金币礼包");
+        Host.RunSeconds(2f);
+        Assert.Equal(300, DataManger.NowCoin);
+        Assert.Equal(before + 400, DataManger.coin);
+        Assert.Equal("300", TextOf("双倍金币数量_Text"));
+        Play();
+        Defeat();
+        before = DataManger.coin;
+        Find("ScenceUIControl").SendMessage("Upgrade", "FailedCoin");
+        Host.RunSeconds(0.1f);
+        long gift = DataManger.coin - before, unit = DataManger.GrowUpCoin(5);
+        Assert.Equal(0, gift % unit);
+        Assert.InRange(gift / unit, 11, 19);
+        Assert.Equal(DataManger.UnitConversion(gift), TextOf("礼包/失败金币礼包得到后特果"));
+    }
+
+    [Fact]
     public void StartGrowthByAdGrowsThePlayerAndStartsTheRound()
     {
         Play();
@@ -145,13 +171,21 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void ASpecialLevelRestartsByAdIntoTheSameLevel()
+    public void ASpecialLevelComesFromTheFourthPlayAndRestartsByAdIntoTheSameLevel()
     {
-        Boot();
-        DataManger.PlayCount = 10;
-        Click("BeginButton");
-        Host.RunSeconds(1f);
-        string level = SceneManager.GetActiveScene().name;
+        // Seed 1 draws below 0.3, so a third play would already pick a special level if it could.
+        string level = null;
+        foreach (int plays in new[] { 3, 4 })
+        {
+            Restart();
+            Boot();
+            DataManger.PlayCount = plays;
+            Random.InitState(1);
+            Click("BeginButton");
+            Host.RunSeconds(1f);
+            level = SceneManager.GetActiveScene().name;
+            if (plays == 3) Assert.Equal("Level1", level);
+        }
         Assert.Contains(level, new[] { "GrindPattern", "BeenGrindPattern" });
         Assert.Equal(0, DataManger.PlayCount);
         Defeat();

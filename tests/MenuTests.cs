@@ -91,8 +91,10 @@ public class MenuTests : GameTest
         Boot();
         Click("CustomColorButton_O");
         Click("CustomColorButton_T");
-        Assert.Equal(0.72677f, PlayerPrefs.GetFloat("Body_H"));
         Host.RunSeconds(0.5f);
+        Restart();
+        Boot();
+        Assert.Equal(Color.HSVToRGB(0.72677f, 0.498f, 0.44f).ToString(), Body.ToString());
         Click("CustomColorButton_O");
         Click("BodyButton");
         Assert.Equal(new[] { false, false, true }, new[] { "Face_In", "Face_Out", "Body" }.Select(a => Find(a) != null));
@@ -101,6 +103,7 @@ public class MenuTests : GameTest
         Color picked = Color.HSVToRGB(body.Color_H, body.Color_S, body.Color_L);
         Assert.Equal(picked.ToString(), Body.ToString());
         Click("CustomColorButton_T");
+        Assert.Equal(body.Color_H, PlayerPrefs.GetFloat("Body_H"));
         Host.RunSeconds(0.5f);
         Assert.Null(Find("CustomColorPlane"));
         Restart();
