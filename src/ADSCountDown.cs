@@ -43,6 +43,7 @@ public class ADSCountDown : MonoBehaviour
         }
         DataManger.CoinMultiples = 1;
         is_CutDowning = false;
+        UIManager.is_Clicking = false;
         CountDownText.text = string.Empty;
     }
 }

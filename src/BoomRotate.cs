@@ -87,9 +87,8 @@ public class BoomRotate : MonoBehaviour {
 
     void OnLeftBeenHit() {
         Hashtable table = new Hashtable();
-        // Only z is driven toward the maximum. x and y are copied from the components of the world
-        // rotation quaternion, not Euler angles, and applied as local Euler angles.
-        table.Add("rotation", new Vector3(this.transform.GetChild(0).rotation.x, this.transform.GetChild(0).rotation.y, MaxOrginLeftRotate));
+        // Only z is driven toward the maximum; x and y keep the child's local Euler angles.
+        table.Add("rotation", new Vector3(this.transform.GetChild(0).localEulerAngles.x, this.transform.GetChild(0).localEulerAngles.y, MaxOrginLeftRotate));
         table.Add("time", 0.2f);
         table.Add("islocal", true);
         table.Add("easetype", iTween.EaseType.linear);
@@ -102,7 +101,7 @@ public class BoomRotate : MonoBehaviour {
 
     void OnRightBeenHit() {
         Hashtable table = new Hashtable();
-        table.Add("rotation", new Vector3(this.transform.GetChild(0).rotation.x, this.transform.GetChild(0).rotation.y, MaxOrginRightRotate));
+        table.Add("rotation", new Vector3(this.transform.GetChild(0).localEulerAngles.x, this.transform.GetChild(0).localEulerAngles.y, MaxOrginRightRotate));
         table.Add("time", 0.2f);
         table.Add("islocal", true);
         table.Add("easetype", iTween.EaseType.linear);
@@ -115,10 +114,10 @@ public class BoomRotate : MonoBehaviour {
         Hashtable table = new Hashtable();
         //表示是玩家被碰到。需要进行旋转。
         if (this.tag == "Player") {
-            table.Add("rotation", new Vector3(MaxOrginFowrdRotate, this.transform.GetChild(0).rotation.y, this.transform.GetChild(0).rotation.z));
+            table.Add("rotation", new Vector3(MaxOrginFowrdRotate, this.transform.GetChild(0).localEulerAngles.y, this.transform.GetChild(0).localEulerAngles.z));
         }
         else {//否则碰撞到NPC进行旋转。
-            table.Add("rotation", new Vector3(MaxOrginBehindRotate, this.transform.GetChild(0).rotation.y, this.transform.GetChild(0).rotation.z));
+            table.Add("rotation", new Vector3(MaxOrginBehindRotate, this.transform.GetChild(0).localEulerAngles.y, this.transform.GetChild(0).localEulerAngles.z));
         }
         table.Add("time", 0.2f);
         table.Add("islocal", true);
@@ -130,7 +129,7 @@ public class BoomRotate : MonoBehaviour {
 
     void OnBehindBeenHit() {
         Hashtable table = new Hashtable();
-        table.Add("rotation", new Vector3(MaxOrginBehindRotate, this.transform.GetChild(0).rotation.y, this.transform.GetChild(0).rotation.z));
+        table.Add("rotation", new Vector3(MaxOrginBehindRotate, this.transform.GetChild(0).localEulerAngles.y, this.transform.GetChild(0).localEulerAngles.z));
         table.Add("time", 0.2f);
         table.Add("islocal", true);
         table.Add("easetype", iTween.EaseType.linear);
@@ -144,7 +143,7 @@ public class BoomRotate : MonoBehaviour {
     /// </summary>
     void RestoreLeftAngle() {
         Hashtable table = new Hashtable();
-        table.Add("rotation", new Vector3(this.transform.GetChild(0).rotation.x, this.transform.GetChild(0).rotation.y, DefaultOrginLeftRotate));
+        table.Add("rotation", new Vector3(this.transform.GetChild(0).localEulerAngles.x, this.transform.GetChild(0).localEulerAngles.y, DefaultOrginLeftRotate));
         table.Add("time", 0.1f);
         table.Add("islocal", true);
         table.Add("easetype", iTween.EaseType.linear);
@@ -153,7 +152,7 @@ public class BoomRotate : MonoBehaviour {
 
     void RestoreRightAngle() {
         Hashtable table = new Hashtable();
-        table.Add("rotation", new Vector3(this.transform.GetChild(0).rotation.x, this.transform.GetChild(0).rotation.y, DefaultOrginRightRotate));
+        table.Add("rotation", new Vector3(this.transform.GetChild(0).localEulerAngles.x, this.transform.GetChild(0).localEulerAngles.y, DefaultOrginRightRotate));
         table.Add("time", 0.1f);
         table.Add("islocal", true);
         table.Add("easetype", iTween.EaseType.linear);
@@ -164,7 +163,7 @@ public class BoomRotate : MonoBehaviour {
         Hashtable table = new Hashtable();
         // A front hit settles to DefaultOrginBehindRotate on x, and a behind hit settles to
         // DefaultOrginFowrdRotate.
-        table.Add("rotation", new Vector3(DefaultOrginBehindRotate, this.transform.GetChild(0).rotation.y, this.transform.GetChild(0).rotation.z));
+        table.Add("rotation", new Vector3(DefaultOrginBehindRotate, this.transform.GetChild(0).localEulerAngles.y, this.transform.GetChild(0).localEulerAngles.z));
         table.Add("time", 0.1f);
         table.Add("islocal", true);
         table.Add("easetype", iTween.EaseType.linear);
@@ -173,7 +172,7 @@ public class BoomRotate : MonoBehaviour {
 
     void RestoreBehindAngle() {
         Hashtable table = new Hashtable();
-        table.Add("rotation", new Vector3(DefaultOrginFowrdRotate, this.transform.GetChild(0).rotation.y, this.transform.GetChild(0).rotation.z));
+        table.Add("rotation", new Vector3(DefaultOrginFowrdRotate, this.transform.GetChild(0).localEulerAngles.y, this.transform.GetChild(0).localEulerAngles.z));
         table.Add("time", 0.1f);
         table.Add("islocal", true);
         table.Add("easetype", iTween.EaseType.linear);

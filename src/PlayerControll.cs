@@ -102,7 +102,7 @@ public class PlayerControll : MonoBehaviour {
         {
             JoystickHandlerMoving();
         }
-        if (ETCInput.GetAxisPressedDown("Horizontal"))
+        if (ETCInput.GetAxisPressedDown("Vertical"))
         {
             JoystickHandlerMoving();
         }

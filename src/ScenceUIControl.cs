@@ -938,7 +938,7 @@ public class ScenceUIControl : MonoBehaviour
                 Dictionary<string, string> paramList = new Dictionary<string, string>
                 {
                     { LogToServer.UpgradeType.CoinDropRate.ToString(), ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Coin.ToString() },
-                    { "Type", LogToServer.UpgradeType.Aggressivity.ToString() }
+                    { "Type", LogToServer.UpgradeType.CoinDropRate.ToString() }
                 };
 
                 SDKobj.instance.LogEvent("VideoAdsComplete", paramList);

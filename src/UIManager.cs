@@ -253,8 +253,8 @@ public class UIManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Static, so the guard against double taps lives across scene reloads; only a failed ad clears
-    /// it.
+    /// Static, so the guard against double taps lives across scene reloads; a failed ad clears it, and
+    /// so does the end of the doubling a watched one granted.
     /// </summary>
     public static bool is_Clicking;
     public void CoinDouble()

@@ -34,6 +34,7 @@ public class UI_RoleControl : MonoBehaviour
     public void PointerExit()
     {
         is_Rate = false;
+        touchFirst = Vector2.zero;
     }
 
     /// <summary>

@@ -47,8 +47,9 @@ public class UpgradeTrigger : MonoBehaviour
             g.transform.SetParent(UIManager._UIManager.UPEffect_Parent);
             g.transform.localPosition = new Vector3(-3.9f, 0, 0);
             g.transform.localScale = new Vector3(4f, 4f, 4f);
-            // This changes the shared material of the effect's Image, so effects already on screen
-            // switch texture too.
+            // Each effect gets its own copy of the material, so effects already on screen keep
+            // their texture.
+            g.GetComponent<Image>().material = new Material(g.GetComponent<Image>().material);
             g.GetComponent<Image>().material.SetTexture("_Texture", AggressivityTexture);
             UIManager._UIManager.CoinText.text = DataManger.UnitConversion(DataManger.coin);
             ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Aggressivity += 1;
@@ -76,6 +77,7 @@ public class UpgradeTrigger : MonoBehaviour
             g.transform.SetParent(UIManager._UIManager.UPEffect_Parent);
             g.transform.localPosition = new Vector3(-3.9f, 0, 0);
             g.transform.localScale = new Vector3(4f, 4f, 4f);
+            g.GetComponent<Image>().material = new Material(g.GetComponent<Image>().material);
             g.GetComponent<Image>().material.SetTexture("_Texture", DefensesTexture);
             Dictionary<string, string> dic = new Dictionary<string, string>();
             dic.Add("Defense", ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Defense.ToString());
@@ -100,6 +102,7 @@ public class UpgradeTrigger : MonoBehaviour
             g.transform.SetParent(UIManager._UIManager.UPEffect_Parent);
             g.transform.localPosition = new Vector3(-3.9f, 0, 0);
             g.transform.localScale = new Vector3(4f, 4f, 4f);
+            g.GetComponent<Image>().material = new Material(g.GetComponent<Image>().material);
             g.GetComponent<Image>().material.SetTexture("_Texture", SpeedTexture);
             Dictionary<string, string> dic = new Dictionary<string, string>();
             dic.Add("MoveSpeed", ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Speed.ToString());
@@ -125,6 +128,7 @@ public class UpgradeTrigger : MonoBehaviour
             g.transform.SetParent(UIManager._UIManager.UPEffect_Parent);
             g.transform.localPosition = new Vector3(-3.9f, 0, 0);
             g.transform.localScale = new Vector3(4f, 4f, 4f);
+            g.GetComponent<Image>().material = new Material(g.GetComponent<Image>().material);
             g.GetComponent<Image>().material.SetTexture("_Texture", DropCoinTexture);
             Dictionary<string, string> dic = new Dictionary<string, string>();
             dic.Add("CoinDropRate", ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Coin.ToString());

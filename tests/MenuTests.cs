@@ -169,6 +169,10 @@ public class MenuTests : GameTest
         Host.Frame();
         Assert.Equal(1, DataManger.CoinMultiples);
         Assert.False(ADSCountDown._ADSCountDown.is_CutDowning);
+        Click("CoinDoubleButton_O");
+        Click("CoinDoubleButton");
+        Host.RunSeconds(0.2f);
+        Assert.Equal(2, DataManger.CoinMultiples);
     }
 
     [Fact]
